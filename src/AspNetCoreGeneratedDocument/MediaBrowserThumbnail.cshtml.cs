@@ -366,7 +366,7 @@ Write(Html.RequiresScript(eClientScript.Clipboard));
         });
     ");
                 }
-                , StartTagHelperWritingScope, EndTagHelperWritingScope);
+                );
                 __Microsoft_AspNetCore_Mvc_TagHelpers_ScriptTagHelper = CreateTagHelper<global::Microsoft.AspNetCore.Mvc.TagHelpers.ScriptTagHelper>();
                 __tagHelperExecutionContext.Add(__Microsoft_AspNetCore_Mvc_TagHelpers_ScriptTagHelper);
                 // Type and the attribute are both set from the same static "text/javascript"

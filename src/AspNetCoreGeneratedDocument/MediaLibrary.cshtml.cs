@@ -29,7 +29,7 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 1 "/Portal/Views/CmsMediaLibrary/MediaLibrary.cshtml"
-    using QuaraNo.Cms.MediaBrowser.Common.MediaLibraryAutoloadModel;
+    using static QuaraNo.Cms.MediaBrowser.Common.MediaLibraryAutoloadModel;
     
     #line default
     #line hidden

@@ -186,6 +186,12 @@ public class MediaLibraryService : ICmsMediaLibraryService
         return result;
     }
 
+    [Obsolete("Use CreateMedia instead", true)]
+    public virtual MediaLibraryEntity SaveMedia(CmsRequestContext requestContext, EntityHelper entityHelper, TemporaryFile uploadFile)
+    {
+        return CreateMedia(requestContext, entityHelper, uploadFile);
+    }
+
     /// <summary>
     /// Adds a mediafile from a temporaryfile to the mediaLibrary
     /// </summary>
