@@ -33,5 +33,5 @@ CREATE TABLE IF NOT EXISTS media_library_tags (
 CREATE TABLE IF NOT EXISTS node_media (
     id INTEGER PRIMARY KEY,
     fk_node INTEGER NOT NULL,
-    fk_cms_media_library INTEGER NOT NULL REFERENCES media_library (id)
+    fk_cms_media_library INTEGER NOT NULL REFERENCES media_library (id) DEFERRABLE INITIALLY DEFERRED
 );
