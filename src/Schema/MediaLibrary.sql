@@ -5,7 +5,7 @@ CREATE TABLE IF NOT EXISTS mimetype (
 );
 
 CREATE TABLE IF NOT EXISTS media_library (
-    id INTEGER PRIMARY KEY,
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
     filename TEXT NOT NULL,
     fk_mimetype INTEGER REFERENCES mimetype (id),
     description TEXT,

@@ -58,6 +58,7 @@ namespace QuaraNo.Cms.Lucene
         private readonly LuceneDirectory _directory;
         private readonly Analyzer _analyzer = new WordAnalyzer();
         private readonly IndexWriter _writer;
+        private readonly object _lock = new();
         private readonly PropertyInfo _key;
         private readonly PropertyInfo[] _fields;
 
@@ -74,7 +75,7 @@ namespace QuaraNo.Cms.Lucene
         /// <summary>Replaces the whole index with these models.</summary>
         public void CreateIndex(T[] models)
         {
-            lock (_writer)
+            lock (_lock)
             {
                 _writer.DeleteAll();
                 _writer.AddDocuments(models.Select(ToDocument));
@@ -84,7 +85,7 @@ namespace QuaraNo.Cms.Lucene
 
         public void AddOrUpdateDocument(T model)
         {
-            lock (_writer)
+            lock (_lock)
             {
                 _writer.UpdateDocument(KeyTerm(model), ToDocument(model));
                 _writer.Commit();
@@ -93,7 +94,7 @@ namespace QuaraNo.Cms.Lucene
 
         public void DeleteFromIndex(T model)
         {
-            lock (_writer)
+            lock (_lock)
             {
                 _writer.DeleteDocuments(KeyTerm(model));
                 _writer.Commit();
@@ -126,7 +127,7 @@ namespace QuaraNo.Cms.Lucene
 
         private List<TResult> Search<TResult>(Query query) where TResult : new()
         {
-            lock (_writer)
+            lock (_lock)
             {
                 using DirectoryReader reader = DirectoryReader.Open(_writer, true);
                 var searcher = new IndexSearcher(reader);

@@ -127,7 +127,7 @@ public class MediaLibraryService : ICmsMediaLibraryService
             } && !string.IsNullOrEmpty(filterQuery))
         {
             // The same text is matched against filename, tags and description in the index, and
-            // the matching ids restrict the query; when the indexer returns null, no restriction
+            // the matching ids restrict the paged query; when the indexer returns null, no restriction
             // is added.
             List<MediaBrowserFileModel> subQuery = MutationHandler.Indexer.QueryIndex<MediaBrowserFileModel>(new Dictionary<string, object>
                 {
@@ -137,7 +137,7 @@ public class MediaLibraryService : ICmsMediaLibraryService
                 });
             if (subQuery != null)
             {
-                mediaQuery.AddCondition(MediaLibraryFields.Id == subQuery.Select(r => r.FkMediaLibrary).ToList());
+                pageSortQuery.AddCondition(MediaLibraryFields.Id == subQuery.Select(r => r.FkMediaLibrary).ToList());
             }
         }
         mediaQuery.AddGroupingAndFields(projectorMedia);
