@@ -55,6 +55,8 @@ builder.Services.AddControllersWithViews(options => options.Filters.Add<CmsExcep
 var app = builder.Build();
 
 app.UseStaticFiles();
+foreach (var (url, folder) in new[] { ("/lib/jquery", "node_modules/jquery/dist"), ("/lib/clipboard", "node_modules/clipboard/dist") })
+    app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.Combine(builder.Environment.ContentRootPath, folder)), RequestPath = url });
 app.UseStaticFiles(new StaticFileOptions
 {
     FileProvider = new PhysicalFileProvider(applicationInfo.MediaPath),
