@@ -55,9 +55,14 @@ public sealed class HostFixture : IDisposable
         finally { info.UserRoles = before; }
     }
 
-    public async Task<JObject> Post(string action, object body, System.Net.HttpStatusCode status = System.Net.HttpStatusCode.OK)
+    public async Task<JObject> Post(string action, object body, System.Net.HttpStatusCode status = System.Net.HttpStatusCode.OK, Action<HttpRequestMessage> request = null)
     {
-        HttpResponseMessage response = await Client.PostAsync(Api + action, new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json"));
+        var message = new HttpRequestMessage(HttpMethod.Post, Api + action)
+        {
+            Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json")
+        };
+        request?.Invoke(message);
+        HttpResponseMessage response = await Client.SendAsync(message);
         Assert.Equal(status, response.StatusCode);
         return JObject.Parse(await response.Content.ReadAsStringAsync());
     }

@@ -69,15 +69,8 @@ public class ThumbnailTests
         info.CanonicalUrl = "https://cms.test";
         try
         {
-            async Task<string> Link()
-            {
-                var request = new HttpRequestMessage(HttpMethod.Post, HostFixture.Api + "MediaThumbail")
-                {
-                    Content = new StringContent($"{{\"FkMediaLibrary\":{id},\"Filename\":\"proxied.png\"}}", System.Text.Encoding.UTF8, "application/json")
-                };
-                request.Headers.Host = "portal.test:8443";
-                return (string)JObject.Parse(await (await _host.Client.SendAsync(request)).Content.ReadAsStringAsync())["Redirect"];
-            }
+            async Task<string> Link() => (string)(await _host.Post("MediaThumbail", new { FkMediaLibrary = id, Filename = "proxied.png" },
+                request: r => r.Headers.Host = "portal.test:8443"))["Redirect"];
 
             Assert.StartsWith("https://cms.test/api/MediaBrowser/Image/", await Link());
             info.ApplicationProfile = CmsApplicationProfile.Caddy;
@@ -95,12 +88,7 @@ public class ThumbnailTests
     {
         List<uint> ids = await _host.AddMedia(("card.png", HostFixture.Png(500, 300)), ("card.txt", "t"u8.ToArray()));
 
-        var request = new HttpRequestMessage(HttpMethod.Post, HostFixture.Api + "MediaDetails")
-        {
-            Content = new StringContent($"{{\"FkMediaLibrary\":{ids[0]}}}", System.Text.Encoding.UTF8, "application/json")
-        };
-        request.Headers.Accept.ParseAdd("image/webp");
-        string webp = (string)JObject.Parse(await (await _host.Client.SendAsync(request)).Content.ReadAsStringAsync())["Data"]["Thumbnail"];
+        string webp = (string)(await _host.Post("MediaDetails", new { FkMediaLibrary = ids[0] }, request: r => r.Headers.Accept.ParseAdd("image/webp")))["Data"]["Thumbnail"];
         using (SKBitmap image = await GetImage(webp, "image/webp"))
             Assert.Equal((250, 250), (image.Width, image.Height));
 
