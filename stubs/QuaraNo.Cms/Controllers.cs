@@ -52,7 +52,7 @@ namespace QuaraNo.Cms.Controllers
         [NonAction]
         public IActionResult DownloadHandler(iDownloadRequest downloadRequest, StringBuilder logMessage)
         {
-            if (downloadRequest is not FileDownload { File.Exists: true } download)
+            if (downloadRequest is not FileDownload download || !System.IO.File.Exists(download.File.FullName))
                 return NotFound();
             RequestContext.GetService<ILogger<CmsRequestContextControllerBase>>()?.LogInformation(logMessage.ToString());
             if (!new FileExtensionContentTypeProvider().TryGetContentType(download.Filename, out string contentType))

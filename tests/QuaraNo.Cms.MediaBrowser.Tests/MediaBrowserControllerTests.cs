@@ -142,9 +142,11 @@ public class MediaBrowserControllerTests
     public async Task DownloadOfAMissingFileIsNotFound()
     {
         uint id = (await _host.AddMedia(("lost.txt", "l"u8.ToArray())))[0];
+        string redirect = (string)(await _host.Post("MediaDownload", new { FkMediaLibrary = id }))["Redirect"];
         File.Delete(Path.Combine(_host.MediaPath, "library", (id % 256).ToString("X"), id.ToString(), "lost.txt"));
 
         await _host.Post("MediaDownload", new { FkMediaLibrary = id }, HttpStatusCode.NotFound);
+        Assert.Equal(HttpStatusCode.NotFound, (await _host.Client.GetAsync(redirect)).StatusCode);
     }
 
     [Fact]
