@@ -73,8 +73,7 @@ namespace QuaraNo.Cms.Html
         /// <summary>Requires a script of the page; the layout writes each one once, in the head.</summary>
         public static IHtmlContent RequiresScript(this IHtmlHelper html, eClientScript script)
         {
-            var scripts = html.ViewContext.HttpContext.Items[ScriptsKey] as List<string> ?? new List<string>();
-            html.ViewContext.HttpContext.Items[ScriptsKey] = scripts;
+            List<string> scripts = Scripts(html);
             string url = ScriptUrl(script);
             if (!scripts.Contains(url))
                 scripts.Add(url);
@@ -83,8 +82,14 @@ namespace QuaraNo.Cms.Html
 
         public static IHtmlContent RequiredScripts(this IHtmlHelper html, IUrlHelper url)
         {
-            var scripts = html.ViewContext.HttpContext.Items[ScriptsKey] as List<string> ?? new List<string>();
-            return new HtmlString(string.Concat(scripts.Select(s => $"<script src=\"{HtmlEncoder.Default.Encode(url.Content(s))}\"></script>\n")));
+            return new HtmlString(string.Concat(Scripts(html).Select(s => $"<script src=\"{HtmlEncoder.Default.Encode(url.Content(s))}\"></script>\n")));
+        }
+
+        /// <summary>The scripts that the request's views require, in order.</summary>
+        private static List<string> Scripts(IHtmlHelper html)
+        {
+            var items = html.ViewContext.HttpContext.Items;
+            return (List<string>)(items[ScriptsKey] ??= new List<string>());
         }
 
         /// <summary>A JavaScript value that registerForm takes: the rendered form of the view.</summary>

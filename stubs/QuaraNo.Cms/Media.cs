@@ -186,8 +186,9 @@ namespace QuaraNo.Cms.Media
 
         public void DeleteFromCache(FileInfo file)
         {
-            if (Directory.Exists(FolderOf(file)))
-                Directory.Delete(FolderOf(file), true);
+            string folder = FolderOf(file);
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
         }
 
         private string FolderOf(FileInfo file)
