@@ -159,15 +159,12 @@ var app = {
         return this.data("dataSource", data);
     };
 
-    /** The element's data; given data replaces it and renders the element again. */
+    /** The element's data; given data replaces it, and a list item is rendered again as a new item in its place. */
     $.fn.dataSource = function (data) {
         if (arguments.length === 0)
             return this.data("dataSource");
-        this.data("dataSource", data);
         var render = this.data("renderView");
-        if (render)
-            render(this, data);
-        return this;
+        return render ? render(data, this) : this.data("dataSource", data);
     };
 
     $.fn.checkboxDropDownList = function () {
@@ -220,6 +217,13 @@ var app = {
         var state = { pager: { page: 1, pagesize: 20 }, filter: null, loading: false, done: false, keys: {} };
         var $scroll = options.scrollElement || $list;
 
+        function render(item, $old) {
+            var $item = $("<li class='autoload'/>").data("renderView", render);
+            $old ? $old.replaceWith($item) : $item.appendTo($list);
+            options.onRenderView && options.onRenderView($item, item, state);
+            return $item;
+        }
+
         function load() {
             if (state.loading || state.done) return;
             state.loading = true;
@@ -239,8 +243,7 @@ var app = {
                     var key = options.uniqueField ? item[options.uniqueField] : null;
                     if (key !== null && state.keys[key]) return;
                     state.keys[key] = true;
-                    var $item = $("<li class='autoload'/>").data("renderView", options.onRenderView).appendTo($list);
-                    options.onRenderView && options.onRenderView($item, item, state);
+                    render(item);
                 });
                 state.pager.page++;
                 if (!state.done && $scroll[0].scrollHeight <= $scroll[0].clientHeight + 50)
