@@ -21,13 +21,8 @@ namespace QuaraNo.Common.IO
     {
         public static string Normalize(params string[] parts) => Path.GetFullPath(Path.Combine(parts));
 
-        /// <summary>The file at the joined path; its directory is created when missing.</summary>
-        public static FileInfo FileInfo(params string[] parts)
-        {
-            var file = new FileInfo(Normalize(parts));
-            file.Directory?.Create();
-            return file;
-        }
+        /// <summary>The file at the joined path.</summary>
+        public static FileInfo FileInfo(params string[] parts) => new(Normalize(parts));
 
         public static bool DirectoryExists(string path) => Directory.Exists(path);
     }
@@ -182,7 +177,7 @@ namespace QuaraNo.Cms.Media
         /// <summary>Set by the host at its start.</summary>
         public string Folder { get; set; }
 
-        public FileInfo CacheFile(FileInfo file, string name) => PathHelpers.FileInfo(FolderOf(file), name);
+        public FileInfo CacheFile(FileInfo file, string name) => PathHelpers.FileInfo(Directory.CreateDirectory(FolderOf(file)).FullName, name);
 
         public void DeleteFromCache(FileInfo file)
         {
@@ -286,7 +281,7 @@ namespace QuaraNo.Cms
 
         public FileInfo Store(IFormFile upload)
         {
-            FileInfo file = PathHelpers.FileInfo(_folder, Guid.NewGuid().ToString("N") + Path.GetExtension(upload.FileName).ToLowerInvariant());
+            FileInfo file = PathHelpers.FileInfo(Directory.CreateDirectory(_folder).FullName, Guid.NewGuid().ToString("N") + Path.GetExtension(upload.FileName).ToLowerInvariant());
             using (FileStream stream = file.Create())
                 upload.CopyTo(stream);
             file.Refresh();

@@ -22,7 +22,7 @@ public class ThumbnailTests
         _host = host;
     }
 
-    private async Task<SKBitmap> GetImage(string url, string mimetype = "image/png")
+    private async Task<SKBitmap> GetImage(string url, string mimetype = "image/jpeg")
     {
         HttpResponseMessage response = await _host.Client.GetAsync(url);
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
@@ -120,7 +120,7 @@ public class ThumbnailTests
         IUrlHelper url = new CmsRequestContext(new DefaultHttpContext { RequestServices = scope.ServiceProvider }).UrlHelper();
 
         string file = url.Content(new MediaBrowserFileModel { FkMediaLibrary = id, Filename = "content.png" });
-        using (SKBitmap image = await GetImage(file))
+        using (SKBitmap image = await GetImage(file, "image/png"))
             Assert.Equal(90, image.Width);
         Assert.Equal(file, url.Content(new MediaEntity { Path = $"library/{id % 256:X}/{id}/content.png" }));
         var entity = new MediaLibraryEntity { Filename = "content.png" };

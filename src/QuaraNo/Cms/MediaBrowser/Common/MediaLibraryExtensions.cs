@@ -51,11 +51,10 @@ namespace QuaraNo.Cms.MediaBrowser.Common
             if (media == null)
                 return string.Empty;
 
-            // Thumbnail format for this record is not taken from here; the call below uses the
-            // Thumbnail overload without a type.
+            // WebP is chosen when the request context reports support for it, otherwise JPEG.
             FileType imageType = urlHelper.RequestContext().WebpSupported() ? Image.Webp : Image.Jpg;
 
-            return urlHelper.Content(urlHelper.MediaLibraryService().MediaFileInfo(media).Thumbnail(scaling, media.Gravity, x, y));
+            return urlHelper.Content(urlHelper.MediaLibraryService().MediaFileInfo(media)?.Thumbnail(imageType, scaling, media.Gravity, x, y));
         }
         public static CmsRequestContext RequestContext(this IUrlHelper urlHelper)
         {

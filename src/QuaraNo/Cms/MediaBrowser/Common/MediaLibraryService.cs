@@ -232,11 +232,11 @@ public class MediaLibraryService : ICmsMediaLibraryService
         // Create event to copy temporary file when entityHelper commits database
         entityHelper.OnBeforeCommit += () =>
         {
-            // Runs just before the database commit. The directory is not created here, so a
-            // missing directory raises an exception during the commit and the file is not copied.
+            // Runs just before the database commit. A new medium's directory is created here,
+            // since its Id is new.
             if (!PathHelpers.DirectoryExists(destinationPath))
             {
-                throw new DirectoryNotFoundException(destinationPath);
+                Directory.CreateDirectory(destinationPath);
             }
             // Overwrites any file already at the destination; the temporary file is left in place.
             File.Copy(temporaryfile.FullName, destinationFile.FullName, true);

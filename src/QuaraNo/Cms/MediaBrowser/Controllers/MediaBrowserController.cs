@@ -339,8 +339,8 @@ namespace QuaraNo.Cms.MediaBrowser.Controllers
                             Response.Headers[HeaderNames.CacheControl] = $"public,max-age={cachetimeout}";
 
                             // The opened stream is handed to the FileResult, which writes it out
-                            // with the mimetype stored in the key.
-                            return File(System.IO.File.OpenRead(thumbnailInfo.FullName), model.Mimetype);
+                            // as the JPEG the thumbnail is made in.
+                            return File(System.IO.File.OpenRead(thumbnailInfo.FullName), QuaraNo.Common.Mimetypes.Image.Jpg.Mimetype);
                         }
                     }
                 }
