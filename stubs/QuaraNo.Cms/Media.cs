@@ -161,6 +161,7 @@ namespace QuaraNo.Common.Imaging
             using SKData data = result.Encode(format, quality == ImageQuality.Default ? 85 : (int)quality);
             if (data == null)
                 return null;
+            thumbnail.Directory.Create();
             using (FileStream stream = File.Create(thumbnail.FullName))
                 data.SaveTo(stream);
             thumbnail.Refresh();
@@ -177,7 +178,7 @@ namespace QuaraNo.Cms.Media
         /// <summary>Set by the host at its start.</summary>
         public string Folder { get; set; }
 
-        public FileInfo CacheFile(FileInfo file, string name) => PathHelpers.FileInfo(Directory.CreateDirectory(FolderOf(file)).FullName, name);
+        public FileInfo CacheFile(FileInfo file, string name) => PathHelpers.FileInfo(FolderOf(file), name);
 
         public void DeleteFromCache(FileInfo file)
         {
