@@ -315,7 +315,7 @@ public class MediaLibraryService : ICmsMediaLibraryService
         // collected in usedMediaTags, and the rest are deleted at the end.
         int changedCount = 0;
         // fetch all tag relations of the media from database
-        List<MediaLibraryTagsEntity> unusedAliases = entityHelper.FetchCollection<MediaLibraryTagsEntity>(
+        List<MediaLibraryTagsEntity> unusedMediaTags = entityHelper.FetchCollection<MediaLibraryTagsEntity>(
             MediaLibraryTagsFields.FkMediaLibrary == mediaEntity.Id
             );
         List<MediaLibraryTagsEntity> usedMediaTags = new List<MediaLibraryTagsEntity>();
@@ -340,7 +340,7 @@ public class MediaLibraryService : ICmsMediaLibraryService
 
                 // An existing relation to the same tag is reused unchanged; only a new relation is
                 // saved and counted.
-                MediaLibraryTagsEntity mediaTag = unusedAliases.FirstOrDefault(e => e.FkTag == tagEntity.Id)
+                MediaLibraryTagsEntity mediaTag = unusedMediaTags.FirstOrDefault(e => e.FkTag == tagEntity.Id)
                     ?? new MediaLibraryTagsEntity
                     {
                         FkMediaLibrary = mediaEntity.Id,
@@ -355,7 +355,7 @@ public class MediaLibraryService : ICmsMediaLibraryService
             }
         }
         // Remove unused tag relations
-        foreach (MediaLibraryTagsEntity entity in unusedAliases.Except(usedMediaTags))
+        foreach (MediaLibraryTagsEntity entity in unusedMediaTags.Except(usedMediaTags))
         {
             // Only relation rows are deleted; tag rows stay even when no medium uses them anymore.
             entityHelper.Delete(entity);
