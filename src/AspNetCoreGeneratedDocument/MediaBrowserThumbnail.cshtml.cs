@@ -238,9 +238,9 @@ Write(Html.RequiresScript(eClientScript.Clipboard));
                 WriteLiteral("<span>");
 #nullable restore
 #line 31 "/Portal/Views/CmsMediaLibrary/Forms/MediaBrowserThumbnail.cshtml"
-                                                               // The 400 here and the 300 for height are
+                                                               // The default width here and the default height below are
                                                                // placeholder hints only. An empty box stays empty.
-                                                               Write(Html.CmsTextBox(m => m.Width, new { placeholder = 400 }));
+                                                               Write(Html.CmsTextBox(m => m.Width, new { placeholder = MediaBrowserController.DefaultWidth }));
 
 #line default
 #line hidden
@@ -256,7 +256,7 @@ Write(Html.RequiresScript(eClientScript.Clipboard));
                 WriteLiteral("<span>");
 #nullable restore
 #line 32 "/Portal/Views/CmsMediaLibrary/Forms/MediaBrowserThumbnail.cshtml"
-                                                                Write(Html.CmsTextBox(m => m.Height, new { placeholder = 300 }));
+                                                                Write(Html.CmsTextBox(m => m.Height, new { placeholder = MediaBrowserController.DefaultHeight }));
 
 #line default
 #line hidden
